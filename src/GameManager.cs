@@ -196,6 +196,13 @@ public class GameManager : MonoBehaviour {
         Time.timeScale = 0;
 
     }
+    // Next in the Level Up Menu : hide the cleared level, show the next one and set its position
+    private void ChangeLevel(int level)
+    {
+        Levels[level - 1].SetActive(false);
+        Levels[level].SetActive(true);
+        playerPosition();
+    }
     // Set Everylevels position 
     public void playerPosition()
     {
