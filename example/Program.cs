@@ -52,10 +52,15 @@ public class Host
                 Input.touches.Add(new Touch { position = control.area.center + moved, deltaPosition = moved });
                 break;
             case "wait":
-                for (int frames = (int)Math.Round(float.Parse(word[1]) * 60); frames > 0 && !Engine.quit; frames--)
-                    if (Engine.Frame()) Engine.Frame();
+                for (int frames = (int)Math.Round(float.Parse(word[1]) * 60); frames > 0 && !Engine.quit; frames--) Frame();
                 break;
         }
+        Frame();
+    }
+
+    // One frame, and one more when it loaded a scene, so that the scene has started.
+    static void Frame()
+    {
         if (Engine.Frame()) Engine.Frame();
     }
 
@@ -65,10 +70,12 @@ public class Host
         status += " prefs=" + string.Join(",", Keys.Select(k => k + ":" + PlayerPrefs.GetInt(k)));
         var ui = Object.FindObjectOfType<UIController>();
         if (ui) status += " music=" + (ui.Musix.isPlaying ? "on" : "off");
-        var game = Object.FindObjectOfType<GameManager>();
         if (Application.loadedLevelName == "1")
+        {
+            var game = Object.FindObjectOfType<GameManager>();
             status += $" health={game.health} healthSlider={game.PlayerHealth.value} enemySlider={game.EnemyHealth.value} position={game.player.transform.position}"
                 + $" weapon={(GameObject.Find("MP5KA4") ? "MP5KA4" : "RPG")} enemies={GameObject.FindGameObjectsWithTag("Enemy").Length} drawn={GUI.drawn.Count}";
+        }
         if (Application.loadedLevel == 1)
             status += " unlocked=" + string.Join(",", Object.FindObjectsOfType<Button>().Where(b => b.interactable && b.name != "back").Select(b => b.name));
         return status;

@@ -18,15 +18,9 @@ public static class Scenes
 
     static void MainMenu()
     {
-        var music = New("Music").AddComponent<AudioSource>();
-        var click = New("Click").AddComponent<AudioSource>();
         var panel = New("MainMenu");
-        // Before UIController, so that its first-run defaults are set when UIController reads them.
-        var settings = New("MusicControler").AddComponent<MusicControler>();
         New("GameManager").AddComponent<GameManager>();
-        var ui = New("UIController").AddComponent<UIController>();
-        ui.Musix = settings.Musix = music;
-        ui.btnSound = click;
+        var ui = Sound(out var settings);
         ui.Tmusic = settings.musicTogle = Toggle("Music", panel, ui.ToggleMusic);
         ui.Sounds = settings.soundToggle = Toggle("Sound", panel, ui.ToggleSound);
         foreach (var name in new[] { "Play", "Rate", "More" }) Button(name, panel, () => ui.BtnControl(name));
@@ -61,14 +55,9 @@ public static class Scenes
         guns.machineGun.AddComponent<Weapon>();
         guns.grenadeLauncher.AddComponent<Weapon>();
         New("Admob").AddComponent<GoogleMobileAdsDemoScript>();
-        var music = New("Music").AddComponent<AudioSource>();
-        var click = New("Click").AddComponent<AudioSource>();
 
         var game = New("GameManager").AddComponent<GameManager>();
-        var settings = New("MusicControler").AddComponent<MusicControler>();
-        var ui = New("UIController").AddComponent<UIController>();
-        ui.Musix = settings.Musix = music;
-        ui.btnSound = click;
+        var ui = Sound(out var settings);
         game.menues = new GameObject[4];
         Menu(game, 1, "PauseMenu", ui, "Resume", "Retry", "Main");
         Menu(game, 2, "GameOver", ui, "Retry", "Main");
@@ -132,6 +121,19 @@ public static class Scenes
         }
         enemy.AddComponent<EnemyFire>();
         enemy.AddComponent<SphereCollider>().radius = 1;
+    }
+
+    // The scene's music and click, and the two scripts that share them. MusicControler comes first, so
+    // that its first-run defaults are set when UIController reads them.
+    static UIController Sound(out MusicControler settings)
+    {
+        var music = New("Music").AddComponent<AudioSource>();
+        var click = New("Click").AddComponent<AudioSource>();
+        settings = New("MusicControler").AddComponent<MusicControler>();
+        var ui = New("UIController").AddComponent<UIController>();
+        ui.Musix = settings.Musix = music;
+        ui.btnSound = click;
+        return ui;
     }
 
     static GameObject New(string name, GameObject parent = null, string tag = "Untagged", bool active = true)
