@@ -17,7 +17,7 @@ public class GameManager : MonoBehaviour {
     public Slider EnemyHealth;
     public GameObject[] menues;
     private int target_enemy ;
-    public float health = 300f;
+    public float health = 100f;
     
 	
     void Awake()
@@ -77,9 +77,9 @@ public class GameManager : MonoBehaviour {
 
    
     /// <summary>
-    /// The game ends only when health drops below zero, not at zero. Example: from 300 with hits of
-    /// 50, six hits leave 0 and the seventh gives -50. The slider starts at 100 and is reset per
-    /// level, but health is not.
+    /// The game ends only when health drops below zero, not at zero. Example: from 100 with hits of
+    /// 50, two hits leave 0 and the third gives -50. Health and the slider start at 100 and are
+    /// reset per level.
     /// </summary>
     private void CalculatePlayerHealth( float hp) { 
                 health -= hp;
@@ -201,6 +201,7 @@ public class GameManager : MonoBehaviour {
     {
         Levels[level - 1].SetActive(false);
         Levels[level].SetActive(true);
+        health = 100f;
         playerPosition();
     }
     // Set Everylevels position 

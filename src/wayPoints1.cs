@@ -115,6 +115,7 @@ public class wayPoints1 : MonoBehaviour
 				// leaves.
 				index = tempIndex;
 				currentPoint = Points[index];
+				targetobj = currentPoint.transform;
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(targetobj.position - myTransform.position), rotationSpeed * Time.deltaTime);
 				isFound = false;
 			}

@@ -172,8 +172,8 @@ public class JobTests
     public void EnemyFireLowersHealthUntilGameOver()
     {
         Do("click Play", "click 1", "wait 4");
-        Assert.InRange(Game.health, 0, 299);
-        Assert.Equal(Game.health - 200, Game.PlayerHealth.value);
+        Assert.InRange(Game.health, 0, 99);
+        Assert.Equal(Game.health, Game.PlayerHealth.value);
         Do("wait 30");
         Assert.Equal((true, 0f, 1), (Open("GameOver"), Time.timeScale, Reports("Advertisement.Show")));
     }
@@ -182,7 +182,7 @@ public class JobTests
     public void GameEndsOnlyBelowZeroAndOnlyOnce()
     {
         Do("click Play", "click 1");
-        Hurt(300);
+        Hurt(100);
         Assert.Equal((false, 1f), (Open("GameOver"), Time.timeScale));
         Hurt(1);
         Hurt(1);
@@ -218,7 +218,7 @@ public class JobTests
         Do("click Play", "click 1");
         Hurt(301);
         Do("click Retry");
-        Assert.Equal((false, 1f, 300f, "1"), (Open("GameOver"), Time.timeScale, Game.health, Application.loadedLevelName));
+        Assert.Equal((false, 1f, 100f, "1"), (Open("GameOver"), Time.timeScale, Game.health, Application.loadedLevelName));
         Hurt(301);
         Do("click Main");
         Assert.Equal("MainMenu", Application.loadedLevelName);
@@ -228,9 +228,11 @@ public class JobTests
     public void LevelUpNextChangesLevelInPlaceAndRetrysAndMainLeave()
     {
         Do("click Play", "click 1");
+        Hurt(60);
         ClearLevel();
         Do("wait 3", "click Next");
         Assert.Equal((2, false, true, 8, 8f, 1f), (PlayerPrefs.GetInt("myLevel"), Game.Levels[1].activeSelf, Game.Levels[2].activeSelf, Enemies.Length, Game.EnemyHealth.value, Time.timeScale));
+        Assert.Equal((100f, 100f), (Game.health, Game.PlayerHealth.value));
         Assert.Equal(Game.PlayerPoints[0].transform.position, Player.position);
         ClearLevel();
         Do("wait 3", "click Retrys");
@@ -258,7 +260,7 @@ public class JobTests
         var points = soldier.GetComponent<wayPoints1>().Points.Select(p => p.transform.position).ToArray();
         Player.position = new Vector3(0, 0, -100);
         float nearest = float.MaxValue;
-        for (int i = 0; i < 600; i++)
+        for (int i = 0; i < 450; i++)
         {
             Engine.Frame();
             nearest = Math.Min(nearest, Vector3.Distance(soldier.position, points[2]));
@@ -272,6 +274,7 @@ public class JobTests
         Player.position = new Vector3(0, 0, -100);
         Frames(1);
         Assert.True(agent.enabled);
+        Assert.Equal((points[0] - soldier.position).normalized.z, soldier.forward.z, 3);
     }
 
     [Fact]
@@ -312,6 +315,6 @@ public class JobTests
         Player.position = jet.transform.position;
         Frames(2);
         Assert.True(jet.Cannon.activeSelf);
-        Assert.Equal(295, Game.health);
+        Assert.Equal(95, Game.health);
     }
 }
