@@ -3,6 +3,8 @@
 // in src/ call.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -42,13 +44,18 @@ namespace UnityEngine
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }
 
-    /// <summary>Kept for the process.</summary>
+    /// <summary>Kept between starts in PlayerPrefs.txt, in the folder the program is started from:
+    /// read at first use, written at each change.</summary>
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        const string FileName = "PlayerPrefs.txt";
+        static readonly Dictionary<string, int> ints = File.Exists(FileName)
+            ? File.ReadAllLines(FileName).Select(l => l.Split('\t')).ToDictionary(p => p[0], p => int.Parse(p[1]))
+            : new Dictionary<string, int>();
         public static int GetInt(string key) => ints.TryGetValue(key, out var value) ? value : 0;
-        public static void SetInt(string key, int value) => ints[key] = value;
-        public static void DeleteAll() => ints.Clear();
+        public static void SetInt(string key, int value) { ints[key] = value; Save(); }
+        public static void DeleteAll() { ints.Clear(); Save(); }
+        static void Save() => File.WriteAllLines(FileName, ints.Select(p => p.Key + "\t" + p.Value));
     }
 
     public static class Debug
@@ -74,6 +81,8 @@ namespace UnityEngine
     {
         bool playing;
         public bool isPlaying => playing && enabled;
+        /// <summary>Enabling it plays it, as a source set to play on awake does.</summary>
+        public new bool enabled { get => base.enabled; set => playing |= base.enabled = value; }
         public void Play() => playing = true;
         public void Pause() => playing = false;
     }

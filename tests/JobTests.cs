@@ -84,8 +84,10 @@ public class JobTests
         Assert.False(GameObject.Find("Music").GetComponent<AudioSource>().isPlaying);
         Do("click Play", "click 1");
         Assert.False(GameObject.Find("Music").GetComponent<AudioSource>().isPlaying);
-        Do("click Pause", "toggle Music", "click Retry");
+        Do("click Pause", "toggle Music");
         Assert.Equal(1, PlayerPrefs.GetInt("music"));
+        Assert.True(GameObject.Find("Music").GetComponent<AudioSource>().isPlaying);
+        Do("click Retry");
         var music = GameObject.Find("Music").GetComponent<AudioSource>();
         Assert.True(music.isPlaying);
         Do("click Pause", "toggle Music");
