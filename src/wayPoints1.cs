@@ -43,7 +43,6 @@ public class wayPoints1 : MonoBehaviour
 			// Points must hold at least one assigned waypoint.
 			currentPoint = Points[index];
 			targetobj = currentPoint.transform;
-			Vector3 pos = Vector3.zero;   
 			agent.SetDestination(Points[index].transform.position);
 	 	}
 	
@@ -89,8 +88,7 @@ public class wayPoints1 : MonoBehaviour
 		if(distPlayer < 10)
 		{
 			inPlayerInRange = true;
-			UnityEngine.NavMeshAgent agentOFF = gameObject.GetComponent<UnityEngine.NavMeshAgent>();
-			agentOFF.enabled = false;
+			agent.enabled = false;
 			index = Points.Length - 1;
 			currentPoint = Points[index];
 			targetobj = currentPoint.transform;
