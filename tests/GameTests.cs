@@ -1,5 +1,5 @@
-// One short test a job of ../shared/jobs.md, played through the example's scenes and commands on the
-// Unity stand-in, each followed by the rules that job rests on.
+// A short test for each part of the game, played through the example's scenes and commands on the
+// Unity stand-in, each followed by the rules that part rests on.
 using System;
 using System.IO;
 using System.Linq;
@@ -10,12 +10,12 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     readonly StringWriter log = new StringWriter();
     readonly Host host;
 
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
